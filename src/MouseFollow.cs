@@ -33,9 +33,9 @@ public class MouseFollow : MonoBehaviour
             mouseMoveStep = Vector2.zero;
         }
 
-        // The step is normalized and scaled by fixedDeltaTime per Update. With moveSpeed 1 and
-        // 0.02 that is 0.02 units per frame, so speed grows with frame rate.
-        position += mouseMoveStep.normalized * moveSpeed * Time.fixedDeltaTime;
+        // The step is normalized and scaled by the frame's deltaTime, so moveSpeed is in units per
+        // second whatever the frame rate.
+        position += mouseMoveStep.normalized * moveSpeed * Time.deltaTime;
         // With distanceFromCenter 2 and center (0,0), x and y stay within -2..2.
         position = new Vector2(Mathf.Clamp(position.x, center.x-distanceFromCenter, center.x+distanceFromCenter),
                                 Mathf.Clamp(position.y, center.y-distanceFromCenter, center.y+distanceFromCenter));

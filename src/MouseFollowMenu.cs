@@ -28,7 +28,7 @@ public class MouseFollowMenu : MonoBehaviour
             mouseMoveStep = Vector2.zero;
         }
 
-        position += mouseMoveStep.normalized * moveSpeed * Time.fixedDeltaTime;
+        position += mouseMoveStep.normalized * moveSpeed * Time.deltaTime;
         position = new Vector2(Mathf.Clamp(position.x, center.x-distanceFromCenter, center.x+distanceFromCenter),
                                 Mathf.Clamp(position.y, center.y-distanceFromCenter, center.y+distanceFromCenter));
         transform.position = new Vector3(position.x, position.y, transform.position.z);
