@@ -12,6 +12,11 @@ public class MouseFollow : MonoBehaviour
     public Transform otherCenter;
     public float distanceFromCenter = 2f;
 
+    void OnEnable()
+    {
+        position = transform.position;
+    }
+
     void Start()
     {
         Cursor.lockState = CursorLockMode.Confined;
