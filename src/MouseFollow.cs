@@ -6,7 +6,7 @@ using UnityEngine;
 public class MouseFollow : MonoBehaviour
 {
     public float moveSpeed = 1f;
-    private Vector2 position = new Vector2(0f, 0f);
+    private Vector2 position = Vector2.zero;
     private Vector2 mousePosition;
     private Vector2 mouseMoveStep = Vector2.zero;
     public Transform otherCenter;
