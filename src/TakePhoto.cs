@@ -18,7 +18,7 @@ public class TakePhoto : MonoBehaviour
     {
         // The scene needs an object tagged Audio with an AudioManager at Awake.
         audiomanager = GameObject.FindGameObjectWithTag("Audio").GetComponent<AudioManager>();
-        texture = new Texture2D(1114, 1000, UnityEngine.TextureFormat.RGBA32, sourceTexture.mipmapCount, false);
+        texture = new Texture2D(1114, 1000, TextureFormat.RGBA32, sourceTexture.mipmapCount, false);
     }
 
     void Start()
